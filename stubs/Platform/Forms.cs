@@ -73,8 +73,7 @@ namespace Xamarin.Forms
 				break;
 			case Map map:
 				var region = map.VisibleRegion;
-				if (region != null)
-					screen.AppendLine ($"map centre {region.Center.Latitude}, {region.Center.Longitude} radius {region.Radius.Kilometers} km");
+				screen.AppendLine ($"map centre {region.Center.Latitude}, {region.Center.Longitude} radius {region.Radius.Kilometers} km");
 				foreach (var pin in map.Pins)
 					screen.AppendLine ($"pin {pin.Label}, {pin.Address} at {pin.Position.Latitude}, {pin.Position.Longitude}");
 				break;
