@@ -42,6 +42,7 @@ namespace Selmelix
 				Label = ConfigManager.Instance.configStringValue ("mapLabel"),
 				Address = ConfigManager.Instance.configStringValue ("mapAddress")
 			};
+			map.Pins.Clear ();
 			map.Pins.Add (pin);
 			base.OnAppearing ();
 		}

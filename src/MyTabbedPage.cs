@@ -17,7 +17,10 @@ namespace Selmelix
 
 		protected override void OnAppearing ()
 		{
-			setup ();
+			// The tabs are built on the first appearing only; a resume or a closed modal page
+			// shows the page again with the tabs it has.
+			if (Children.Count == 0)
+				setup ();
 			base.OnAppearing ();
 		}
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Text;
 using Selmelix.Host;
+using Xamarin.Forms;
 using Xunit;
 
 namespace Selmelix.Tests
@@ -61,6 +62,10 @@ namespace Selmelix.Tests
 			var screen = Run (null);
 			Assert.StartsWith ("[News] WWW Map Phone Email\n== News\n\"Les news de Selmelix\" #FFFFFFFF on #BF336699\n", screen);
 			Assert.Contains ($"\"{DateTime.Now:d/M/yyyy}\" #FFFFFFFF on #BF336699\n", screen);
+			var tabs = (TabbedPage)Application.Current.MainPage;
+			tabs.SendDisappearing ();
+			tabs.SendAppearing ();
+			Assert.Equal (5, tabs.Children.Count);
 		}
 
 		[Fact]
@@ -92,10 +97,10 @@ namespace Selmelix.Tests
 		[Fact]
 		public void MapShowsTheAddressARegionOf2KmAndThePin ()
 		{
-			var screen = Run (null, "Map");
+			var screen = Run (null, "Map", "WWW", "Map");
 			Assert.Contains ("\"1 place de la Mairie, Paris\" #FFFFFFFF on #BF336699\n", screen);
 			Assert.Contains ($"map centre {(double)48.8566f}, {(double)2.3522f} radius 2 km\n", screen);
-			Assert.Contains ($"pin Selmelix, 1 place de la Mairie, Paris at {(double)48.8566f}, {(double)2.3522f}\n", screen);
+			Assert.EndsWith ($"radius 2 km\npin Selmelix, 1 place de la Mairie, Paris at {(double)48.8566f}, {(double)2.3522f}\n", screen);
 		}
 
 		[Fact]
