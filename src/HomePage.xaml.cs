@@ -11,19 +11,19 @@ namespace Selmelix
 		public HomePage ()
 		{
 			InitializeComponent ();
-			Color col = ThemeManager.Instance.windowColor;
-			Color col2 = ThemeManager.Instance.fontColor;
-			newsLbl.TextColor = col2;
-			newsLblBG.BackgroundColor = col;
+			Color windowColor = ThemeManager.Instance.windowColor;
+			Color fontColor = ThemeManager.Instance.fontColor;
+			newsLbl.TextColor = fontColor;
+			newsLblBG.BackgroundColor = windowColor;
 			// Day and month are not zero-padded, so the fifth of March shows as 5/3/2024.
 			dateLbl.Text = String.Format ("{0:d/M/yyyy}", DateTime.Now);
-			dateLbl.TextColor = col2;
-			dateLbl.BackgroundColor = col;
+			dateLbl.TextColor = fontColor;
+			dateLbl.BackgroundColor = windowColor;
 			titleLbl.Text = ThemeManager.Instance.newsTitle;
-			titleLbl.TextColor = col2;
-			titleLbl.BackgroundColor = col;
-			seeBtn.BackgroundColor = col;
-			seeBtn.TextColor = col2;
+			titleLbl.TextColor = fontColor;
+			titleLbl.BackgroundColor = windowColor;
+			seeBtn.BackgroundColor = windowColor;
+			seeBtn.TextColor = fontColor;
 			// Android sets the image as the page background, while other platforms fill the
 			// bgimage element behind the layout.
 			if(Device.OS ==  TargetPlatform.Android)
@@ -86,9 +86,9 @@ namespace Selmelix
 			// This expects the page to sit directly in a TabbedPage whose second child is the
 			// WebPage.
 			TabbedPage page = (this.Parent as TabbedPage);
-			WebPage webp = (WebPage)page.Children [1];
+			WebPage webPage = (WebPage)page.Children [1];
 			page.CurrentPage = page.Children [1];
-			webp.reload ();
+			webPage.reload ();
 
 		}
 	}
