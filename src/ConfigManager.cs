@@ -65,10 +65,10 @@ namespace Selmelix
 			// Both keys are cut from the one NHConnectionString. NHConnection is its first ';'
 			// segment. NHSecret is its third segment with the "SharedAccessKey=" prefix removed.
 			if (key == "NHConnection") {
-				connectionString = json.Value<string> ("NHConnectionString").ToString ();
+				connectionString = json.Value<string> ("NHConnectionString");
 				return connectionString.Split (';') [0];
 			} else if (key == "NHSecret") {
-				connectionString = json.Value<string> ("NHConnectionString").ToString ();
+				connectionString = json.Value<string> ("NHConnectionString");
 				connectionString = connectionString.Split (';') [2];
 				return connectionString.Substring ("SharedAccessKey=".Length);
 			} else {

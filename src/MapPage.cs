@@ -32,7 +32,7 @@ namespace Selmelix
 			// Invariant culture lets a '.' decimal separator parse on any device locale. Going
 			// through float keeps only about seven significant digits, so 52.229712345 becomes
 			// roughly 52.22971.
-			var middle = new Position((double)float.Parse(lat, CultureInfo.InvariantCulture.NumberFormat), (double)float.Parse(lng, CultureInfo.InvariantCulture.NumberFormat));
+			var middle = new Position(float.Parse(lat, CultureInfo.InvariantCulture.NumberFormat), float.Parse(lng, CultureInfo.InvariantCulture.NumberFormat));
 			map.MoveToRegion (MapSpan.FromCenterAndRadius (middle, Distance.FromKilometers (2)));
 
 			var pin = new Pin
